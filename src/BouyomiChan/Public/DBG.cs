@@ -1,0 +1,6 @@
+public static class DBG
+{
+  public static void X(string format, params object[] data)
+  {
+  }
+}
