@@ -176,7 +176,7 @@ namespace Plugin_LogFile.Tests
       Assert.Equal("AddTalkTask: say hello speed=200 volume=-1 voice=0", WaitTalk("say hello"));
       Append(Log("chat.log"), "do skip it");
       Assert.Equal("AddTalkTask: do skip it speed=300 volume=-1 voice=0", WaitTalk("do skip it"));
-      Assert.False(Spoken("no group"));
+      Assert.DoesNotContain(_Out.Talks, t => t.StartsWith("AddTalkTask:  "));
     }
 
     [Fact]
@@ -184,7 +184,10 @@ namespace Plugin_LogFile.Tests
     {
       File.WriteAllText(Log("a.log"), "");
       Start("line");
-      Append(Log("b.log"), "created line");
+      // Mono は名前の変更を作成として知らせるので、中身のあるファイルが作られたことになる
+      File.WriteAllText(Log("b.txt"), "created line\n");
+      File.Move(Log("b.txt"), Log("b.log"));
+      Thread.Sleep(300);
       Append(Log("b.log"), "second line");
       WaitTalk("second line");
       WaitTalk("created line");
@@ -201,11 +204,12 @@ namespace Plugin_LogFile.Tests
       Append(Log("c.log"), "recreated line");
       WaitTalk("recreated line");
 
-      Append(Log("a.log"), "long line");
+      Append(Log("a.log"), "long line that the shorter file will not reach");
       WaitTalk("long line");
-      File.WriteAllText(Log("a.log"), "");
+      File.WriteAllText(Log("a.log"), "shrunk line\n");
       Thread.Sleep(300);
-      Append(Log("a.log"), "shrunk line");
+      Append(Log("a.log"), "line after shrink");
+      WaitTalk("line after shrink");
       WaitTalk("shrunk line");
     }
 
