@@ -165,7 +165,6 @@ namespace Plugin_LogFile.Tests
       Grid.Search1 = "hello";
       Grid.Speed1 = 200;
       Grid.Search2 = "skip";
-      Grid.Replace2 = "";
       Grid.Speed2 = 300;
       _Plugin.SettingFormData.Setting.WriteSettings();
 
