@@ -74,6 +74,8 @@ namespace Plugin_LogFile
     public void End()
     {
       _Settings.Save(_SettingFile);
+      StopWatch();
+      CloseFiles();
 
       if (_Separator != null)
       {
@@ -132,7 +134,14 @@ namespace Plugin_LogFile
           _Settings.Chat[i].Volume = -1;
         if (_Settings.Chat[i].Type < 0)
           _Settings.Chat[i].Type = 0;
-        RegSearch[i] = new Regex(_Settings.Chat[i].Search);
+        try
+        {
+          RegSearch[i] = new Regex(_Settings.Chat[i].Search);
+        }
+        catch (ArgumentException) // 正規表現として正しくない場合は検索文字列を空にし、そのグループを使わない
+        {
+          _Settings.Chat[i].Search = "";
+        }
         if (string.IsNullOrEmpty(_Settings.Chat[i].Replace)) // 置換文字列が指定されていない場合
           RegReplace[i] = "$&"; // $& は検索でマッチした文字列全体の意
         else
@@ -144,6 +153,14 @@ namespace Plugin_LogFile
         CloseFiles();
         _Path = _Settings.LogPath;
         _Mask = _Settings.Mask;
+        try
+        {
+          Encoding.GetEncoding(_Settings.Encoding);
+        }
+        catch (ArgumentException) // 文字コード名が正しくない場合は utf-8 に戻す
+        {
+          _Settings.Encoding = "utf-8";
+        }
         _Encoding = _Settings.Encoding;
         OpenFiles();
         if (_FileReader.Count != 0 && _Watcher == null)
@@ -219,7 +236,15 @@ namespace Plugin_LogFile
     {
       DBG.X("OpenFiles:");
       CloseFiles();
-      string[] F = Directory.GetFiles(_Path, _Mask, SearchOption.AllDirectories);
+      string[] F;
+      try
+      {
+        F = Directory.GetFiles(_Path, _Mask, SearchOption.AllDirectories);
+      }
+      catch (DirectoryNotFoundException) // フォルダーが無い場合は何も開かない
+      {
+        return;
+      }
       foreach (string s in F)
       {
         OpenFile(s);

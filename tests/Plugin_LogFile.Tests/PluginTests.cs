@@ -146,6 +146,19 @@ namespace Plugin_LogFile.Tests
       Assert.False(Spoken("old line"));
       Assert.False(Spoken("txt line"));
 
+      // 正しくない正規表現・文字コード名は使わずに、ほかの設定を反映させる
+      Grid.Search1 = "taro: (";
+      Grid.Encoding = "utf8";
+      _Plugin.SettingFormData.Setting.WriteSettings();
+      Assert.Equal("", Grid.Search1);
+      Assert.Equal("utf-8", Grid.Encoding);
+      Append(Log("a.log"), "line after bad settings");
+      WaitTalk("line after bad settings");
+
+      Grid.LogPath = Log("missing");
+      _Plugin.SettingFormData.Setting.WriteSettings();
+      Append(Log("a.log"), "missing folder line");
+
       Grid.Speed0 = 50;
       Grid.Volume0 = 0;
       Grid.LogPath = "";
@@ -155,6 +168,7 @@ namespace Plugin_LogFile.Tests
       Append(Log("a.log"), "after stop");
       Thread.Sleep(500);
       Assert.False(Spoken("after stop"));
+      Assert.False(Spoken("missing folder line"));
     }
 
     [Fact]
@@ -238,8 +252,10 @@ namespace Plugin_LogFile.Tests
       File.WriteAllText(Log("a.log"), "");
       Start("kept", "$& です", 120, 30, 4);
       Grid.Encoding = "shift_jis";
-      Button.PerformClick(); // End は監視を止めないので、前のインスタンスの読み上げを止めておく
       _Plugin.End();
+      Append(Log("a.log"), "kept after end");
+      Thread.Sleep(300);
+      Assert.False(Spoken("kept after end"));
 
       _Plugin = new LogFile();
       _Plugin.Begin();
