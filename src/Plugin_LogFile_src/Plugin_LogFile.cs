@@ -236,16 +236,16 @@ namespace Plugin_LogFile
     {
       DBG.X("OpenFiles:");
       CloseFiles();
-      string[] F;
+      string[] files;
       try
       {
-        F = Directory.GetFiles(_Path, _Mask, SearchOption.AllDirectories);
+        files = Directory.GetFiles(_Path, _Mask, SearchOption.AllDirectories);
       }
       catch (DirectoryNotFoundException) // フォルダーが無い場合は何も開かない
       {
         return;
       }
-      foreach (string s in F)
+      foreach (string s in files)
       {
         OpenFile(s);
         DBG.X("File Open: " + s);
@@ -369,7 +369,7 @@ namespace Plugin_LogFile
       }
     }
 
-    private void Talk(string l)
+    private void Talk(string line)
     {
 
       StringBuilder builder = new StringBuilder();
@@ -381,12 +381,12 @@ namespace Plugin_LogFile
       for (int i = 0; i < CHAT_MAX; ++i)
       {
         if (!string.IsNullOrEmpty(_Settings.Chat[i].Search)
-            && RegSearch[i].IsMatch(l))
+            && RegSearch[i].IsMatch(line))
         {
             speed = _Settings.Chat[i].Speed;
             volume = _Settings.Chat[i].Volume;
             type = _Settings.Chat[i].Type;
-            builder.Append(RegSearch[i].Replace(l, RegReplace[i]));
+            builder.Append(RegSearch[i].Replace(line, RegReplace[i]));
             break;
         }
       }
