@@ -292,8 +292,11 @@ namespace Plugin_LogFile
     /// <param name="ev">ファイル監視オブジェクトが返すイベント</param>
     private void FileCreated(System.Object source, System.IO.FileSystemEventArgs ev)
     {
-      DBG.X("file created:" + ev.FullPath + " " + ev.ChangeType);
-      OpenFile(ev.FullPath,false);
+      lock (_FileReader)
+      {
+        DBG.X("file created:" + ev.FullPath + " " + ev.ChangeType);
+        OpenFile(ev.FullPath,false);
+      }
     }
 
     /// <summary>
@@ -302,12 +305,15 @@ namespace Plugin_LogFile
     /// <param name="ev">ファイル監視オブジェクトが返すイベント</param>
     private void FileDeleted(System.Object source, System.IO.FileSystemEventArgs ev)
     {
-      DBG.X("file deleted:" + ev.FullPath + " " + ev.ChangeType);
-      string file = ev.FullPath;
-      TextReader tr;
-      if(_FileReader.TryGetValue(file, out tr))
+      lock (_FileReader)
       {
-        CloseFile(file,tr);
+        DBG.X("file deleted:" + ev.FullPath + " " + ev.ChangeType);
+        string file = ev.FullPath;
+        TextReader tr;
+        if(_FileReader.TryGetValue(file, out tr))
+        {
+          CloseFile(file,tr);
+        }
       }
     }
 
@@ -318,15 +324,18 @@ namespace Plugin_LogFile
     /// <param name="ev">ファイル監視オブジェクトが返すイベント</param>
     private void FileRenamed(System.Object source, RenamedEventArgs ev)
     {
-      DBG.X("file renamed:" + ev.OldFullPath + " " + ev.FullPath+ " " + ev.ChangeType);
+      lock (_FileReader)
+      {
+        DBG.X("file renamed:" + ev.OldFullPath + " " + ev.FullPath+ " " + ev.ChangeType);
 
-      string file = ev.OldFullPath;
-      TextReader tr;
-       if (_FileReader.TryGetValue(file, out tr))
-       {
-         CloseFile(file, tr);
-       }
-       OpenFile(ev.FullPath, true);
+        string file = ev.OldFullPath;
+        TextReader tr;
+         if (_FileReader.TryGetValue(file, out tr))
+         {
+           CloseFile(file, tr);
+         }
+         OpenFile(ev.FullPath, true);
+      }
     }
 
     /// <summary>
@@ -337,35 +346,38 @@ namespace Plugin_LogFile
     /// <param name="ev">ファイル監視オブジェクトが返すイベント</param>
     private void FileChanged(System.Object source, System.IO.FileSystemEventArgs ev)
     {
-      DBG.X("file changed:" + ev.FullPath + " " + ev.ChangeType);
-      if (ev.ChangeType != WatcherChangeTypes.Changed)
-        return;
-
-      String s;
-      string file = ev.FullPath;
-      TextReader tr;
-      if (_FileReader.TryGetValue(file, out tr))
+      lock (_FileReader)
       {
-        if ((s = tr.ReadLine()) == null)
-        {
-          CloseFile(file, tr);
-          var info = new FileInfo(file);
-          if (info.Length < 256)
-            OpenFile(file, false);
-          else
-            OpenFile(file, true);
+        DBG.X("file changed:" + ev.FullPath + " " + ev.ChangeType);
+        if (ev.ChangeType != WatcherChangeTypes.Changed)
           return;
-        }
 
-        do
+        String s;
+        string file = ev.FullPath;
+        TextReader tr;
+        if (_FileReader.TryGetValue(file, out tr))
         {
-          Talk(s);
-        } while ((s = tr.ReadLine()) != null);
-      }
-      else
-      {
-        _FileReader.Remove(file);
-        DBG.X("The file could not be read:");
+          if ((s = tr.ReadLine()) == null)
+          {
+            CloseFile(file, tr);
+            var info = new FileInfo(file);
+            if (info.Length < 256)
+              OpenFile(file, false);
+            else
+              OpenFile(file, true);
+            return;
+          }
+
+          do
+          {
+            Talk(s);
+          } while ((s = tr.ReadLine()) != null);
+        }
+        else
+        {
+          _FileReader.Remove(file);
+          DBG.X("The file could not be read:");
+        }
       }
     }
 
